@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Diagnostics;
+using System.Text.RegularExpressions;
 
 
 namespace Launcher
@@ -23,7 +24,7 @@ namespace Launcher
                 proc.StartInfo.FileName = FileName;
                 proc.StartInfo.UseShellExecute = true;
                 proc.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
-                proc.StartInfo.Arguments = String.Join(" ", Args);
+                proc.StartInfo.Arguments = String.Join(" ", Array.ConvertAll(Args, Quote));
                 proc.EnableRaisingEvents = true;
                 proc.Start();
                 // Throws when no new process started or it has no message loop; the catch then
@@ -42,6 +43,15 @@ namespace Launcher
             {
                 return 0;
             }
+        }
+
+        // Quotes an argument as Windows programs split a command line, so FILE gets it whole.
+        private static string Quote(string arg)
+        {
+            if (arg.Length > 0 && arg.IndexOfAny(new char[] { ' ', '\t', '"' }) < 0)
+                return arg;
+            arg = Regex.Replace(arg, @"(\\*)""", @"$1$1\""");
+            return "\"" + Regex.Replace(arg, @"(\\+)$", "$1$1") + "\"";
         }
     }
 
